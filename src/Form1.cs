@@ -552,8 +552,8 @@ namespace 寻北仪上位机
         /// </summary>
         private void Result_ack()
         {
-            // This is an acknowledgement frame with code 0x06. The receive handler does not call
-            // it in the code shown.
+            // This is an acknowledgement frame with code 0x06. The receive handler calls it once
+            // it has shown a 0x18 result.
             byte[] writestr = new byte[31];
 
             writestr[0] = 0x55; writestr[1] = 0xaa; writestr[2] = 0x06;
@@ -921,6 +921,7 @@ namespace 寻北仪上位机
 
                             }));
                             ShowConMsg("本次寻北执行完成");
+                            Result_ack();
                         }
                         //wifi已打开指令回传
                         else if (receive_buffer[2] == 0x19)

@@ -75,6 +75,7 @@ namespace 寻北仪上位机.Tests
                 rig.WaitLog("本次寻北执行完成");
                 Assert.Equal(new[] { "116.39741", "39.90923", "-12.345", "3.5", "359.1234" },
                     new[] { "txt_JD", "txt_WD", "txt_FY", "txt_GZ", "txt_XB" }.Select(rig.Text));
+                rig.Got(0x06);
             }
         }
 
