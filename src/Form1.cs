@@ -176,7 +176,7 @@ namespace 寻北仪上位机
                     btnReadID.Enabled = false;
                     btnCancel.Enabled = false;
                     btnStart.Enabled = false;
-                    btnCancel.Enabled = false;
+                    btn_GNSS_quit.Enabled = false;
                     btn_Wifi_Open.Enabled = false;
                     btn_Wifi_Close.Enabled = false;
                     btn_GNSS_Open.Enabled = false;

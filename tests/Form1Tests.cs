@@ -28,22 +28,24 @@ namespace 寻北仪上位机.Tests
         [Fact]
         public void 串口_lists_opens_and_closes_the_device_port_and_wants_one_chosen()
         {
-            using (var rig = new Rig())
+            using (var rig = new Rig("--delay", "5000"))
             {
-                var port = rig.Control<ComboBox>("cbxCOMPort");
-                rig.Ui(() => port.SelectedIndex = -1);
+                rig.Ui(() => rig.Control<ComboBox>("cbxCOMPort").SelectedIndex = -1);
                 rig.Click("btnOpenCom");
                 Assert.Equal("串口未设置", rig.CloseMessageBox());
 
-                rig.Ui(() => port.SelectedItem = Rig.Port);
+                rig.Open();
                 Assert.Equal(Rig.Port, rig.Text("cbxCOMPort"));
-                rig.Click("btnOpenCom");
-                rig.WaitLog("串口打开");
                 Assert.Equal("关闭串口", rig.Text("btnOpenCom"));
 
+                // Closed during a run, the port leaves 退出GNSS定位 disabled too.
+                Coordinates(rig, "116.39741", "39.90923");
+                rig.Click("btnStart");
+                rig.Got(0x04);
                 rig.Click("btnOpenCom");
                 rig.WaitLog("串口关闭");
                 Assert.Equal("打开串口", rig.Text("btnOpenCom"));
+                Assert.False(rig.Ui(() => rig.Form.Controls["btn_GNSS_quit"].Enabled));
             }
         }
 
@@ -66,7 +68,7 @@ namespace 寻北仪上位机.Tests
             using (var rig = new Rig("--pitch", "-12.345", "--roll", "3.5", "--heading", "359.1234"))
             {
                 rig.Open();
-                rig.Ui(() => { rig.Form.Controls["txt_JD"].Text = "116.39741"; rig.Form.Controls["txt_WD"].Text = "39.90923"; });
+                Coordinates(rig, "116.39741", "39.90923");
                 rig.Click("btnStart");
 
                 byte[] command = rig.Got(0x04);
@@ -108,7 +110,7 @@ namespace 寻北仪上位机.Tests
             using (var rig = new Rig("--delay", "1000"))
             {
                 rig.Open();
-                rig.Ui(() => { rig.Form.Controls["txt_JD"].Text = "116.39741"; rig.Form.Controls["txt_WD"].Text = "39.90923"; });
+                Coordinates(rig, "116.39741", "39.90923");
                 rig.Click("btnStart");
                 rig.WaitLog("寻北ing");
                 rig.Click("btnCancel");
@@ -152,6 +154,11 @@ namespace 寻北仪上位机.Tests
                 Rig.WaitFor(() => rig.Text("txt_rd_ID") == "44444");
                 Assert.Equal(3, Handled(rig));
             }
+        }
+
+        private static void Coordinates(Rig rig, string longitude, string latitude)
+        {
+            rig.Ui(() => { rig.Form.Controls["txt_JD"].Text = longitude; rig.Form.Controls["txt_WD"].Text = latitude; });
         }
 
         private static int Handled(Rig rig) => Regex.Matches(rig.Log, "读取成功").Count;
