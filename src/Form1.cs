@@ -328,16 +328,6 @@ namespace 寻北仪上位机
             byte[] jinDu_byte = System.Text.Encoding.Default.GetBytes(txt_JD.Text);
             byte[] weiDu_byte = System.Text.Encoding.Default.GetBytes(txt_WD.Text);
 
-            //执行时候禁止操作
-            btnReadID.Enabled=false ;
-            btn_Wifi_Open.Enabled=false;
-            btn_Wifi_Close.Enabled=false;
-            btn_GNSS_Open.Enabled=false;
-            btn_GNSS_Close.Enabled=false;
-            btn_GNSS_quit.Enabled = true;
-            btnStart.Enabled = false ;
-            btnCancel.Enabled = false ;
-
             //判断方式
             if (cbx_GPS_mode.Text.Trim() == "自主定位")
             {
@@ -449,6 +439,16 @@ namespace 寻北仪上位机
 
                 writestr[29] = 0x99; writestr[30] = 0xbb;
             }
+
+            //执行时候禁止操作
+            btnReadID.Enabled=false ;
+            btn_Wifi_Open.Enabled=false;
+            btn_Wifi_Close.Enabled=false;
+            btn_GNSS_Open.Enabled=false;
+            btn_GNSS_Close.Enabled=false;
+            btn_GNSS_quit.Enabled = true;
+            btnStart.Enabled = false ;
+            btnCancel.Enabled = false ;
 
             // If the mode text matches neither option, writestr stays all zero and is still sent.
             if (isOpen)

@@ -82,6 +82,27 @@ namespace 寻北仪上位机.Tests
         }
 
         [Fact]
+        public void 开始寻北_with_a_wrong_coordinate_says_so_sends_nothing_and_stays_usable()
+        {
+            using (var rig = new Rig())
+            {
+                rig.Open();
+                Coordinates(rig, "74139.90923", "39.90923");
+                rig.Click("btnStart");
+                Assert.Equal("经度请输入xxx.xxxxx形式数字，高低位请补0", rig.CloseMessageBox());
+                Coordinates(rig, "116.39741", "3.990923");
+                rig.Click("btnStart");
+                Assert.Equal("纬度请输入xx.xxxxx形式数字，高低位请补0", rig.CloseMessageBox());
+                Assert.True(rig.Ui(() => rig.Form.Controls["btnStart"].Enabled));
+
+                // The next command reaches the device with no 0x04 before it.
+                rig.Click("btnReadID");
+                Rig.WaitFor(() => rig.Got().Count(f => f[2] == 0x01) == 2);
+                Assert.DoesNotContain(rig.Got(), f => f[2] == 0x04);
+            }
+        }
+
+        [Fact]
         public void 开始寻北_with_自主定位_shows_the_device_position_or_its_GNSS_timeout()
         {
             using (var rig = new Rig("--longitude", "87.65432", "--latitude", "45.67891"))
