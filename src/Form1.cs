@@ -737,8 +737,7 @@ namespace 寻北仪上位机
                 while (receive_buffer.Count >= 49)
                 {
                     // A frame whose header and trailer match but whose command byte matches no
-                    // branch is not removed, so the while loop sees the same frame again on every
-                    // pass.
+                    // branch is dropped whole by the last branch.
                     if ((receive_buffer[0] == 0x55) && (receive_buffer[1] == 0xaa) && (receive_buffer[47] == 0x99) && (receive_buffer[48]) == 0xbb)
                     {
                         //序列号读取
@@ -977,6 +976,10 @@ namespace 寻北仪上位机
                             receive_buffer.CopyTo(0, binary_data, 0, 49);
                             receive_buffer.RemoveRange(0, 49);
                             ShowConMsg("读取成功");
+                        }
+                        else
+                        {
+                            receive_buffer.RemoveRange(0, 49);
                         }
                     }
                     else

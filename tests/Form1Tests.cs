@@ -158,7 +158,7 @@ namespace 寻北仪上位机.Tests
         }
 
         [Fact]
-        public void Receive_handles_a_split_reply_and_skips_noise()
+        public void Receive_handles_a_split_reply_and_skips_noise_and_unknown_codes()
         {
             using (var rig = new Rig())
             {
@@ -174,6 +174,11 @@ namespace 寻北仪上位机.Tests
                 rig.Send(frame.Skip(20).ToArray());
                 Rig.WaitFor(() => rig.Text("txt_rd_ID") == "44444");
                 Assert.Equal(3, Handled(rig));
+
+                rig.Send(Frame(0x30).Concat(Frame(0x10, 1, 1, 1, 1, 1)).ToArray());
+                Rig.WaitFor(() => rig.Text("txt_rd_ID") == "11111");
+                rig.Click("btnOpenCom");
+                rig.WaitLog("串口关闭");
             }
         }
 
