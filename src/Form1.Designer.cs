@@ -53,6 +53,8 @@ namespace 寻北仪上位机
             this.btn_GNSS_Close = new System.Windows.Forms.Button();
             this.btn_Wifi_Open = new System.Windows.Forms.Button();
             this.btn_Wifi_Close = new System.Windows.Forms.Button();
+            this.btnReadPZ = new System.Windows.Forms.Button();
+            this.btnReadFYpz = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // label1
@@ -326,11 +328,35 @@ namespace 寻北仪上位机
             this.btn_Wifi_Close.UseVisualStyleBackColor = true;
             this.btn_Wifi_Close.Click += new System.EventHandler(this.btn_Wifi_Close_Click);
             // 
+            // btnReadPZ
+            // 
+            this.btnReadPZ.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btnReadPZ.Location = new System.Drawing.Point(330, 5);
+            this.btnReadPZ.Name = "btnReadPZ";
+            this.btnReadPZ.Size = new System.Drawing.Size(140, 33);
+            this.btnReadPZ.TabIndex = 128;
+            this.btnReadPZ.Text = "读取偏置";
+            this.btnReadPZ.UseVisualStyleBackColor = true;
+            this.btnReadPZ.Click += new System.EventHandler(this.btnReadPZ_Click);
+            // 
+            // btnReadFYpz
+            // 
+            this.btnReadFYpz.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btnReadFYpz.Location = new System.Drawing.Point(330, 48);
+            this.btnReadFYpz.Name = "btnReadFYpz";
+            this.btnReadFYpz.Size = new System.Drawing.Size(140, 33);
+            this.btnReadFYpz.TabIndex = 129;
+            this.btnReadFYpz.Text = "读取俯仰偏置";
+            this.btnReadFYpz.UseVisualStyleBackColor = true;
+            this.btnReadFYpz.Click += new System.EventHandler(this.btnReadFYpz_Click);
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(780, 321);
+            this.Controls.Add(this.btnReadFYpz);
+            this.Controls.Add(this.btnReadPZ);
             this.Controls.Add(this.btn_Wifi_Close);
             this.Controls.Add(this.btn_Wifi_Open);
             this.Controls.Add(this.btn_GNSS_Close);
@@ -393,5 +419,7 @@ namespace 寻北仪上位机
         private System.Windows.Forms.Button btn_GNSS_Close;
         private System.Windows.Forms.Button btn_Wifi_Open;
         private System.Windows.Forms.Button btn_Wifi_Close;
+        private System.Windows.Forms.Button btnReadPZ;
+        private System.Windows.Forms.Button btnReadFYpz;
     }
 }

@@ -63,6 +63,24 @@ namespace 寻北仪上位机.Tests
         }
 
         [Fact]
+        public void 读取偏置_and_读取俯仰偏置_read_the_offsets()
+        {
+            using (var rig = new Rig())
+            {
+                rig.Open();
+                rig.Click("btnReadPZ");
+                rig.Got(0x03);
+                Rig.WaitFor(() => Handled(rig) == 2);
+                // The other buttons come back after the handler's one-second pause.
+                rig.WaitEnabled("btnReadID");
+                rig.Click("btnReadFYpz");
+                rig.Got(0x0d);
+                Rig.WaitFor(() => Handled(rig) == 3);
+                rig.WaitEnabled("btnReadID");
+            }
+        }
+
+        [Fact]
         public void 开始寻北_with_发送坐标_sends_the_digits_and_shows_the_result()
         {
             using (var rig = new Rig("--pitch", "-12.345", "--roll", "3.5", "--heading", "359.1234"))

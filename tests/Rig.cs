@@ -67,9 +67,11 @@ namespace 寻北仪上位机.Tests
         /// </summary>
         public void Click(string button)
         {
-            WaitFor(() => Ui(() => Form.Controls[button].Enabled));
+            WaitEnabled(button);
             Form.BeginInvoke((Action)Control<Button>(button).PerformClick);
         }
+
+        public void WaitEnabled(string button) => WaitFor(() => Ui(() => Form.Controls[button].Enabled));
 
         /// <summary>
         /// Closes the message box that the program shows and returns its text.
@@ -138,7 +140,7 @@ namespace 寻北仪上位机.Tests
             }
             if (Text("btnOpenCom") == "关闭串口") Ui(Control<Button>("btnOpenCom").PerformClick);
             Ui(Form.Close);
-            ui.Join(10000);
+            if (!ui.Join(10000)) throw new TimeoutException("the program does not end");
         }
     }
 }
