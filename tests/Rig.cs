@@ -119,9 +119,9 @@ namespace 寻北仪上位机.Tests
                 line.Write(bytes, 0, bytes.Length);
         }
 
-        public static T WaitFor<T>(Func<T> found, int seconds = 10)
+        public static T WaitFor<T>(Func<T> found)
         {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
+            DateTime end = DateTime.Now.AddSeconds(10);
             while (true)
             {
                 T value = found();
