@@ -104,9 +104,8 @@ namespace 寻北仪上位机
             sp.StopBits = StopBits.One;//设置为1
             sp.DataBits = 8;//设置为8位
             sp.Parity = Parity.None;//设置为无奇偶较验
-            // -1 is SerialPort.InfiniteTimeout. The handler reads only BytesToRead bytes, so a
-            // blocking read is not expected.
-            sp.ReadTimeout = -1;
+            // The handler reads only BytesToRead bytes, so a blocking read is not expected.
+            sp.ReadTimeout = SerialPort.InfiniteTimeout;
             sp.RtsEnable = true;//使能RTS
             // DataReceived is raised on a thread-pool thread, which is why every UI update in the
             // handler goes through Invoke.
