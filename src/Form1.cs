@@ -876,7 +876,7 @@ namespace 寻北仪上位机
                             // example, digits 1,2,3,4,5,6 give 23.456, which the sign byte of 1
                             // turns into -23.456.
                             float NB = pos_FY[1] * 10f + pos_FY[2] * 1f + pos_FY[3] / 10f + pos_FY[4] / 100f + pos_FY[5] / 1000f;
-                            if (pos_FY[0] == 1) NB *= (float)-1.0;//符号位
+                            if (pos_FY[0] == 1) NB *= -1;//符号位
                             FY_s = NB.ToString();
 
                             // Roll uses the same layout as pitch: a sign byte, then two integer
