@@ -14,7 +14,7 @@ namespace 寻北仪上位机
         private bool isOpen = false;
         private bool isSetProperty = false;
         private bool spClosing = false;
-        private bool Listenting = false;
+        private bool Listening = false;
         private List<byte> receive_buffer = new List<byte>(4096);
         private byte[] binary_data = new byte[49];
         private long received_count = 0;
@@ -163,7 +163,7 @@ namespace 寻北仪上位机
                         // spClosing has to be set before the wait so that no new DataReceived pass
                         // starts once the current one ends.
                         spClosing = true;
-                        while (Listenting) Application.DoEvents();
+                        while (Listening) Application.DoEvents();
                         sp.Close();
                         spClosing = false;
                     }
@@ -717,9 +717,9 @@ namespace 寻北仪上位机
 
             try
             {
-                // Listenting tells the UI thread that a read is in progress. btnOpenCom_Click
+                // Listening tells the UI thread that a read is in progress. btnOpenCom_Click
                 // spins until it clears, and the finally block clears it even if parsing throws.
-                Listenting = true;
+                Listening = true;
                 int n = sp.BytesToRead;
                 byte[] buf = new byte[n];
                 // received_count accumulates across the whole session and is never reset when the
@@ -992,7 +992,7 @@ namespace 寻北仪上位机
             }
             finally
             {
-                Listenting = false;//我用完了，ui可以关闭串口了。
+                Listening = false;//我用完了，ui可以关闭串口了。
             }
         }
 
