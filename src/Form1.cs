@@ -875,20 +875,20 @@ namespace 寻北仪上位机
                             // Each pitch byte is one decimal digit and byte 0 is the sign. For
                             // example, digits 1,2,3,4,5,6 give 23.456, which the sign byte of 1
                             // turns into -23.456.
-                            float NB = pos_FY[1] * 10f + pos_FY[2] * 1f + pos_FY[3] / 10f + pos_FY[4] / 100f + pos_FY[5] / 1000f;
-                            if (pos_FY[0] == 1) NB *= -1;//符号位
-                            FY_s = NB.ToString();
+                            float FY = pos_FY[1] * 10f + pos_FY[2] * 1f + pos_FY[3] / 10f + pos_FY[4] / 100f + pos_FY[5] / 1000f;
+                            if (pos_FY[0] == 1) FY *= -1;//符号位
+                            FY_s = FY.ToString();
 
                             // Roll uses the same layout as pitch: a sign byte, then two integer
                             // digits and three fraction digits.
-                            float NB1 = pos_GZ[1] * 10f + pos_GZ[2] * 1f + pos_GZ[3] / 10f + pos_GZ[4] / 100f + pos_GZ[5] / 1000f;
-                            if (pos_GZ[0] == 1) NB1 *= -1;//符号位
-                            GZ_s = NB1.ToString();
+                            float GZ = pos_GZ[1] * 10f + pos_GZ[2] * 1f + pos_GZ[3] / 10f + pos_GZ[4] / 100f + pos_GZ[5] / 1000f;
+                            if (pos_GZ[0] == 1) GZ *= -1;//符号位
+                            GZ_s = GZ.ToString();
 
                             // Heading has no sign byte: three integer digits and four fraction
                             // digits. For example, 3,5,9,1,2,3,4 gives 359.1234.
-                            float NB2 = pos_XB[0] * 100f + pos_XB[1] * 10f + pos_XB[2] * 1f + pos_XB[3] / 10f + pos_XB[4] / 100f + pos_XB[5] / 1000f + pos_XB[6] / 10000f;
-                            XB_s = NB2.ToString();
+                            float XB = pos_XB[0] * 100f + pos_XB[1] * 10f + pos_XB[2] * 1f + pos_XB[3] / 10f + pos_XB[4] / 100f + pos_XB[5] / 1000f + pos_XB[6] / 10000f;
+                            XB_s = XB.ToString();
 
                             //打印
                             this.Invoke(new EventHandler(delegate
