@@ -701,9 +701,6 @@ namespace 寻北仪上位机
         private void sp_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
 
-            // This returns early while the UI is closing the port, so no new read starts on a port
-            // that is about to close.
-            if (spClosing) return;
             int ii = 0;
             byte[] readID = new byte[5];
             string ID_s = "";
@@ -715,11 +712,16 @@ namespace 寻北仪上位机
             byte[] pos_GZ = new byte[6];
             byte[] pos_XB = new byte[7];
 
+            // One pass at a time: DataReceived can be raised again while a pass waits on the UI.
+            System.Threading.Monitor.Enter(receive_buffer);
             try
             {
                 // Listening tells the UI thread that a read is in progress. btnOpenCom_Click
                 // spins until it clears, and the finally block clears it even if parsing throws.
                 Listening = true;
+                // Checked after Listening is set, so no read starts on a port that the UI is
+                // closing or has closed.
+                if (spClosing || !sp.IsOpen) return;
                 int n = sp.BytesToRead;
                 byte[] buf = new byte[n];
                 // received_count accumulates across the whole session and is never reset when the
@@ -993,6 +995,7 @@ namespace 寻北仪上位机
             finally
             {
                 Listening = false;//我用完了，ui可以关闭串口了。
+                System.Threading.Monitor.Exit(receive_buffer);
             }
         }
 
